@@ -35,10 +35,11 @@ public class GetState : MonoBehaviour {
       }
       else
       {
-        // When any item key is missing, items 0 and 21 are marked owned in prefs only; HaveItem is
-        // not updated this session.
+        // When any item key is missing, items 0 and 21 are marked owned, and HaveItem reads the
+        // value just set, so the starting wand counts this session too.
         PlayerPrefs.SetInt("HaveItem" + 0,1);
         PlayerPrefs.SetInt("HaveItem" + 21, 1);
+        GlobalParam.HaveItem[i] = PlayerPrefs.GetInt("HaveItem" + i);
       }
     }
 
