@@ -21,6 +21,8 @@ public class BattleController : MonoBehaviour
 
   int countDown;
   bool attackFlg;
+  // The enemy that the magic was cast at; a new one keeps its full countdown.
+  int attackEnemyNum;
   List<GameObject> balls = new List<GameObject>();
 
   void Start()
@@ -39,6 +41,7 @@ public class BattleController : MonoBehaviour
     if (!attackFlg)
     {
       attackFlg = true;
+      attackEnemyNum = GlobalParam.enemyNum;
       GlobalParam.combo_num_Fix = GlobalParam.combo_num;
       for (int i = 0; i < magicBalls.Length; i++)
       {
@@ -63,7 +66,10 @@ public class BattleController : MonoBehaviour
     {
       balls.Clear();
       attackFlg = false;
-      countDown--;
+      if (attackEnemyNum == GlobalParam.enemyNum)
+      {
+        countDown--;
+      }
       if (countDown <= 0)
       {
         EnemyAttack();
