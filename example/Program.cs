@@ -19,10 +19,14 @@ public static partial class Host
     PlayerPrefs.Save();
   }
 
+  static Dictionary<FieldInfo, object> fresh;
+
   /// <summary>A fresh launch: the game's shared values as a new process has them, then TitleScene.</summary>
   public static void Launch()
   {
-    typeof(GlobalParam).TypeInitializer.Invoke(null, null);
+    FieldInfo[] shared = typeof(GlobalParam).GetFields(BindingFlags.Static | BindingFlags.Public);
+    if (fresh == null) fresh = shared.ToDictionary(f => f, f => f.GetValue(null));
+    foreach (FieldInfo f in shared) f.SetValue(null, (fresh[f] as Array)?.Clone() ?? fresh[f]);
     Engine.scenes["TitleScene"] = TitleScene;
     Engine.scenes["TutorealScene"] = TutorealScene;
     Engine.scenes["GameScene"] = GameScene;
