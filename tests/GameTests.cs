@@ -34,19 +34,22 @@ public class GameTests : Play
   public void ConnectedBlocksCastMagicAtTheEnemy()
   {
     StartBattle();
-    SetBoard(FireRun);
+    // A row of four fire and a column of three that shares its first block.
+    SetBoard("FFFFWR", "FRWIRW", "FIRWIR", "WRFIWR", "IWRFIW");
     Find<EnergyBar>("EnemyHP").valueMax = 10000;
     Find<EnergyBar>("EnemyHP").valueCurrent = 10000;
-    Run("drag 2 1 2 0");
-    Assert.Equal("W", Board.blocks[2, 1].color_type.ToString().Substring(0, 1));
-    Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "FireBall(Clone)"));
+    Run("drag 5 4 5 3");
+    Assert.Equal(Block.COLOR_TYPE.WIND, Board.blocks[5, 3].color_type);
+    Assert.Equal(6, Engine.Objects.Count(g => g.name == "FireBall(Clone)"));
+    Assert.Equal(6, Engine.Objects.Count(g => g.name == "VanishEffect(Clone)"));
     Assert.True(Shown("BackSheet"));
-    Assert.True(Shown("VanishEffect(Clone)"));
+    Run("wait 0.25");
+    Assert.Equal("2", Text("ComboLabel"));
 
     string printed = Printed("wait 1.5");
-    Assert.Equal(3, Count(printed, "sound: fire"));
+    Assert.Equal(6, Count(printed, "sound: fire"));
     int dealt = 10000 - Find<EnergyBar>("EnemyHP").valueCurrent;
-    Assert.InRange(dealt, 3 * 35, 3 * 41);
+    Assert.InRange(dealt, 6 * 37, 6 * 40);
     Assert.Equal("Total\n" + dealt, Text("TotalDamage"));
     Assert.False(Shown("BackSheet"));
     Assert.Equal("2", Text("CountDown"));

@@ -5,15 +5,13 @@ using Xunit;
 public class RuleTests : Play
 {
   [Fact]
-  public void RunFinderCountsEachRunOnceAndEachBlockOnce()
+  public void RunFinderCountsALongRunOnceAndNoPairs()
   {
     StartBattle();
-    SetBoard("FFFFWR", "FRWIRW", "FIRWIR", "WRFIWR", "IWRFIW");
+    SetBoard("FIWRFF", "FRFIWR", "FIWRFI", "FRFIWR", "FIWRFI");
     Board.CheckConnect();
-    Assert.Equal(2, GlobalParam.combo_num);
-    Assert.Equal(new[] { 6, 0, 0, 0, 0 }, GlobalParam.attackBlockNum);
-    Run("wait 0.1");
-    Assert.Equal(6, Engine.Objects.Count(g => g.name == "VanishEffect(Clone)"));
+    Assert.Equal(1, GlobalParam.combo_num);
+    Assert.Equal(new[] { 5, 0, 0, 0, 0 }, GlobalParam.attackBlockNum);
   }
 
   [Theory]

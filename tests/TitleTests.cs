@@ -56,9 +56,9 @@ public class TitleTests : Play
     Assert.Equal("0G", Text("HaveGold"));
     Assert.Equal("Game Start", Text("GameStartButtonLabel"));
 
-    Run("click StateController ShopOpen");
-    Assert.False(Shown("TraderText"));
-    Run("wait 0.5", "click StateController GameStart", "wait 0.7");
+    Run("click StateController ShopOpen", "wait 0.5");
+    Assert.False(Shown("Shop"));
+    Run("click StateController GameStart", "wait 0.7");
     Assert.Equal("TitleScene", Engine.scene);
     Run("wait 0.1");
     Assert.Equal("GameScene", Engine.scene);
