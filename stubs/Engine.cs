@@ -3,7 +3,6 @@
 // host's side: it registers scene builders, launches, taps and steps frames.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 

@@ -8,12 +8,10 @@ namespace UnityEngine
   {
     public float x, y, z;
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
     public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
     public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
     public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
     public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-    public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
   }
 
   public struct Quaternion

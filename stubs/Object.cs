@@ -2,7 +2,6 @@
 // Behaviour, MonoBehaviour): only the members the game's scripts and the host call.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -126,7 +125,6 @@ namespace UnityEngine
     public GameObject gameObject { get; internal set; }
     public Transform transform { get { return gameObject.transform; } }
     public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-    public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
     public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
     public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
     public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
