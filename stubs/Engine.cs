@@ -42,7 +42,6 @@ namespace UnityEngine
     /// <summary>Takes the object and its children out of the scene, as a prefab.</summary>
     public static GameObject Prefab(GameObject root)
     {
-      root.prefab = true;
       objects.Remove(root);
       foreach (Transform child in root.transform.children) Prefab(child.gameObject);
       return root;

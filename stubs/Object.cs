@@ -33,7 +33,6 @@ namespace UnityEngine
 
   public class GameObject : Object
   {
-    internal bool prefab;
     internal readonly List<Component> components = new List<Component>();
     public string tag = "Untagged";
     public bool activeSelf { get; private set; } = true;
