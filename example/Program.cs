@@ -129,6 +129,7 @@ public static partial class Host
           UIButton button => "button " + path + ": " + (button.isEnabled ? "on" : "off") + (button.normalSprite == "" ? "" : " " + button.normalSprite),
           EnergyBar bar => "bar " + path + ": " + bar.valueCurrent + "/" + bar.valueMax,
           UISlider slider => "slider " + path + ": " + slider.value.ToString("0.00"),
+          AudioSource audio when audio.clip != null => "audio " + path + ": " + audio.clip.name + (audio.isPlaying ? " playing" : " stopped") + (audio.mute ? " muted" : ""),
           _ => null
         };
         if (shown != null) Console.WriteLine(shown);

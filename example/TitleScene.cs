@@ -16,6 +16,7 @@ public static partial class Host
     sound.se = With<AudioSource>(soundObj);
     sound.bgm = With<AudioSource>(soundObj);
     sound.bgm.clip = Clip("title_bgm");
+    sound.bgm.playOnAwake = false;
     sound.audio_clips = new[] { Clip("buy"), Clip("equip") };
 
     UIAtlas atlas = Atlas("ItemAtlas", 64, Enumerable.Range(0, 42).Select(i => "item_" + i).Concat(new[] { "Icon_energy", "Icon_defence" }).ToArray());

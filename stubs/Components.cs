@@ -21,10 +21,13 @@ namespace UnityEngine
   public class AudioSource : Behaviour
   {
     public bool mute;
+    public bool playOnAwake = true;
     public AudioClip clip;
+    public bool isPlaying { get; private set; }
+    internal bool awoken;
     public void PlayOneShot(AudioClip shot) { if (!mute) Console.WriteLine("sound: " + shot.name); }
-    public void Play() { PlayOneShot(clip); }
-    public void Stop() { }
+    public void Play() { isPlaying = true; PlayOneShot(clip); }
+    public void Stop() { isPlaying = false; }
   }
 
   public class AudioListener : Behaviour { }

@@ -75,7 +75,8 @@ namespace UnityEngine
       }
     }
 
-    /// <summary>Awake and Start of each behaviour on an active object that has not had them yet.</summary>
+    /// <summary>Awake and Start of each behaviour on an active object that has not had them yet, then
+    /// each new AudioSource's play on awake.</summary>
     static MonoBehaviour[] StartAll()
     {
       MonoBehaviour[] behaviours = objects.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
@@ -84,6 +85,11 @@ namespace UnityEngine
         if (!Live(b)) continue;
         if (!b.awoken) { b.awoken = true; Call(b, "Awake", null); }
         if (!b.started && b.enabled) { b.started = true; Call(b, "Start", null); }
+      }
+      foreach (AudioSource s in objects.ToArray().SelectMany(g => g.GetComponents<AudioSource>()).Where(s => Live(s) && s.enabled && !s.awoken))
+      {
+        s.awoken = true;
+        if (s.playOnAwake && s.clip != null) s.Play();
       }
       return behaviours;
     }
@@ -232,6 +238,7 @@ namespace UnityEngine
         Component made = c.Clone();
         made.gameObject = copy;
         if (made is MonoBehaviour b) { b.awoken = false; b.started = false; }
+        if (made is AudioSource s) s.awoken = false;
         if (made is Transform t) { t.children = new List<Transform>(); copy.transform = t; }
         copy.components.Add(made);
         map[c] = made;

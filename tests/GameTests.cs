@@ -204,6 +204,7 @@ public class GameTests : Play
   public void SoundSwitchMutesTheGameAndIsKept()
   {
     StartBattle();
+    Assert.True(Find<AudioSource>("MainCamera").isPlaying);
     Run("click StateController SoundSwich");
     Assert.Equal("Buttons_Mute", Find<UIButton>("SoundButton").normalSprite);
     Assert.True(Find<AudioSource>("MainCamera").mute);
@@ -212,8 +213,9 @@ public class GameTests : Play
 
     PlayerPrefs.Save();
     Host.Launch();
-    Run("tap", "wait 0.6", "click StateController GameStart", "wait 2.6");
+    Assert.DoesNotContain("sound: game_bgm", Printed("tap", "wait 0.6", "click StateController GameStart", "wait 2.6"));
     Assert.True(Find<AudioSource>("MainCamera").mute);
+    Assert.True(Find<AudioSource>("MainCamera").isPlaying);
     Run("click StateController SoundSwich");
     Assert.False(Find<AudioSource>("MainCamera").mute);
     Assert.Equal("On", PlayerPrefs.GetString("Sound"));

@@ -9,7 +9,7 @@ public class TitleTests : Play
   public void StoryStepsThroughSixTextsAndOpensTheMenu()
   {
     Launch();
-    Run("tap");
+    Assert.Contains("sound: story_bgm", Printed("tap"));
     Assert.Equal("TutorealScene", Engine.scene);
     Assert.Equal("Long ago, an apprentice wizard and a princess lived in a small kingdom.", Text("StoryText"));
     Run("tap");
@@ -22,6 +22,7 @@ public class TitleTests : Play
     Assert.Equal("Buttons_Mute", Find<UIButton>("SoundButton").normalSprite);
     Run("click SceanController BGMController");
     Assert.False(Find<AudioSource>("SceanController").mute);
+    Assert.True(Find<AudioSource>("SceanController").isPlaying);
 
     for (int step = 1; step < 6; step++)
     {
