@@ -86,7 +86,7 @@ namespace UnityEngine
         if (!b.awoken) { b.awoken = true; Call(b, "Awake", null); }
         if (!b.started && b.enabled) { b.started = true; Call(b, "Start", null); }
       }
-      foreach (AudioSource s in objects.ToArray().SelectMany(g => g.GetComponents<AudioSource>()).Where(s => Live(s) && s.enabled && !s.awoken))
+      foreach (AudioSource s in objects.SelectMany(g => g.GetComponents<AudioSource>()).Where(s => Live(s) && s.enabled && !s.awoken))
       {
         s.awoken = true;
         if (s.playOnAwake && s.clip != null) s.Play();
@@ -238,7 +238,6 @@ namespace UnityEngine
         Component made = c.Clone();
         made.gameObject = copy;
         if (made is MonoBehaviour b) { b.awoken = false; b.started = false; }
-        if (made is AudioSource s) s.awoken = false;
         if (made is Transform t) { t.children = new List<Transform>(); copy.transform = t; }
         copy.components.Add(made);
         map[c] = made;
