@@ -119,14 +119,17 @@ public class Result : MonoBehaviour
 	void AddEXP(){
 		int NextExp = this.NextExp ();
 		scene_control.playSe (SceneControl.SE.EXPADD);
-		// The whole score is now in, so this call saves, enables the buttons and requests the ad.
-		if (tmpScore < 1) {
+		// The whole score is now in and no level is left to gain, so this call saves, enables the
+		// buttons and requests the ad.
+		if (tmpScore < 1 && NowExp < NextExp) {
 			AddExpEndFlg = true;
 			GlobalParam.PlayerExp = NowExp;
 			DataSave ();
 			buttonEnableFlg = true;
 			subButton.SetActive(true);
 			adController.SendMessage("InterStatiol");
+				} else if (tmpScore < 1) {
+						// A level is still owed: the check below takes it, and a later call saves.
 				} else if (tmpScore < 20) {
 						tmpScore -= 1;
 						NowExp += 1;

@@ -187,6 +187,18 @@ public class GameTests : Play
   }
 
   [Fact]
+  public void ResultsSaveOnlyOnceTheLastLevelIsGained()
+  {
+    StartBattle(("PlayerExp", 120));
+    LoseAllHp();
+    Run("wait 1");
+    Assert.Equal(1, GlobalParam.PlayerLV);
+    Assert.Equal(70, GlobalParam.PlayerExp);
+    Assert.Equal(1, PlayerPrefs.GetInt("PlayerLevel"));
+    Assert.Equal(70, PlayerPrefs.GetInt("PlayerExp"));
+  }
+
+  [Fact]
   public void RetryStartsANewGameFromTheFirstEnemy()
   {
     StartBattle();
