@@ -41,14 +41,15 @@ public class BuyButton : MonoBehaviour
     {
       GlobalParam.HaveItem[itemNum] = 1;
       GlobalParam.haveGold -= ItemParam.ItemState[itemNum, 1];
-      // Ownership is written to PlayerPrefs at once, but the gold deduction is not, until
-      // SetPlayerState runs.
+      // Ownership and the gold left are written to PlayerPrefs at once.
       PlayerPrefs.SetInt("HaveItem" + itemNum, 1);
+      PlayerPrefs.SetInt("HaveGold", GlobalParam.haveGold);
       soundController.SoundPlay(1);
       PlayerPrefs.Save();
     }
 
     HaveCheck();
+    ButtonEnable();
   }
 
   void HaveCheck()
