@@ -65,6 +65,7 @@ public class Trader : MonoBehaviour {
 		GetComponent<Animation>().Stop();
 		GetComponent<Animation>().Play("TraderOutAnimation");
 		text.SetActive(false);
+		showTextFlg = false;
 		animationAddTime = 0;
 	}
 	
