@@ -86,9 +86,9 @@ public class ItemEquier : MonoBehaviour {
     //ボタンが押されたら
     public void ByuCheck()
     {
-        // The slot must be written before OutItem. OutItem clears the equipped look on every row,
-        // this one included. EquierCheck then marks only this row again, because the slot now
-        // matches.
+        // The slot must be written before OutItem. OutItem clears the equipped look on every row
+        // whose item is no longer in its slot. EquierCheck then marks this row, because the slot
+        // now matches.
         GlobalParam.eqierItem[type] = item_Num;
 
         GetState.SetPlayerState();
@@ -143,7 +143,7 @@ public class ItemEquier : MonoBehaviour {
         foreach (GameObject obj in itemboy)
         {
             // Every object tagged "Item" gets this. Each one resets only if its own haveFlg is
-            // set.
+            // set and its item has left its slot.
             obj.SendMessage("OffEquier");
         }
     }
@@ -151,7 +151,7 @@ public class ItemEquier : MonoBehaviour {
     //今装備している装飾だったら
     void OffEquier()
     {
-        if (haveFlg)
+        if (haveFlg && GlobalParam.eqierItem[type] != item_Num)
         {
             //色を戻す
             BuyButton.GetComponent<UIButton>().isEnabled = true;
