@@ -187,7 +187,7 @@ public class InstanceText : MonoBehaviour
       {
         damageText.fontSize = defaltFontSize;
       }
-      else if (damage < 500)
+      else if (damage < 1000)
       {
         damageText.fontSize = (int)(defaltFontSize * 1.2);
         damageText.depth += 1;
