@@ -25,7 +25,7 @@ public class Equier : MonoBehaviour
 	// Use this for initialization
 	void Start ()
   {
-    if (GlobalParam.langage != 0)
+    if (GlobalParam.langage != LANGAGE.JAPANESE)
     {
       for (int i = 0; i < textLabel.Length; i++)
       {

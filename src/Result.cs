@@ -63,13 +63,13 @@ public class Result : MonoBehaviour
 
 								if(GlobalParam.enemyNum != LastNum){
 								if(PlayerPrefs.HasKey("Clear")){
-									if(GlobalParam.langage == 0){
+									if(GlobalParam.langage == LANGAGE.JAPANESE){
 									nokorilabel.text = "創造主まであと" + EnemyMoveNum.ToString () + "匹";
 									}else{
 										nokorilabel.text = "Destroyer appears at "+EnemyMoveNum.ToString()+" after.";
 									}
 								}else{
-										if(GlobalParam.langage == 0){
+										if(GlobalParam.langage == LANGAGE.JAPANESE){
 									nokorilabel.text = "魔王まであと" + EnemyMoveNum.ToString () + "匹";
 										}else{
 											nokorilabel.text = "Demon appears at "+EnemyMoveNum.ToString()+" after.";
@@ -77,13 +77,13 @@ public class Result : MonoBehaviour
 								}
 								}else{
 									if(PlayerPrefs.GetString("Clear") != "true"){
-										if(GlobalParam.langage == 0){
+										if(GlobalParam.langage == LANGAGE.JAPANESE){
 											nokorilabel.text = "創造主討伐成功！";
 										}else{
 											nokorilabel.text = "Destroyer extermination success!";
 										}
 									}else{
-										if(GlobalParam.langage == 0){
+										if(GlobalParam.langage == LANGAGE.JAPANESE){
 											nokorilabel.text = "魔王討伐成功！";
 										}else{
 											nokorilabel.text = "Demon extermination success!";
@@ -159,7 +159,7 @@ public class Result : MonoBehaviour
 		if (NowExp >= NextExp) {
 			NowExp = NowExp - NextExp;
 			LvUpState ();
-			if(GlobalParam.langage != 0){
+			if(GlobalParam.langage != LANGAGE.JAPANESE){
 				LVUpText.gameObject.GetComponent<UILabel>().text = "Level UP";
 			}
 			lvupTimeFlg = true;

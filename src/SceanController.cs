@@ -37,7 +37,7 @@ public class SceanController : MonoBehaviour {
 	void Start () {
 
 				if (Application.systemLanguage.ToString () == "Japanese") {
-						GlobalParam.langage = 0;
+						GlobalParam.langage = LANGAGE.JAPANESE;
 				} else {
 						GlobalParam.langage = 1;
 				}
@@ -47,7 +47,7 @@ public class SceanController : MonoBehaviour {
         // Captured before any animation runs. Sean2Add later restores both characters to this
         // scale.
         defalutVec = Player.gameObject.transform.localScale;
-		if(GlobalParam.langage == 0){
+		if(GlobalParam.langage == LANGAGE.JAPANESE){
         text.text = textJp[nextNum];
 		}else{
 			text.text = textEn[nextNum];
@@ -128,7 +128,7 @@ public class SceanController : MonoBehaviour {
                     startFeed.enabled = true;
                     Player.Play("PlayerAnimation1");
                     Plinsecce.Play("PlinceseAnimation1");
-							if(GlobalParam.langage == 0){
+							if(GlobalParam.langage == LANGAGE.JAPANESE){
                     text.text = textJp[nextNum];
 							}else{
 								text.text = textEn[nextNum];
@@ -138,7 +138,7 @@ public class SceanController : MonoBehaviour {
                     // The reset in Sean2Add comes 0.45 s after the demon animation starts.
                     Invoke("Sean2Add", 0.45f);
                     Demon.Play("DemonAnimation1");
-							if(GlobalParam.langage == 0){
+							if(GlobalParam.langage == LANGAGE.JAPANESE){
                     text.text = textJp[nextNum];
 							}else{
 								text.text = textEn[nextNum];
@@ -150,7 +150,7 @@ public class SceanController : MonoBehaviour {
                     Plinsecce.gameObject.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Horizontally;
                     Demon.Play("DemonAnimation2");
                     Invoke("Sean3Add", 0.35f);
-							if(GlobalParam.langage == 0){
+							if(GlobalParam.langage == LANGAGE.JAPANESE){
                     text.text = textJp[nextNum];
 							}else{
 								text.text = textEn[nextNum];
@@ -161,7 +161,7 @@ public class SceanController : MonoBehaviour {
                     Plinsecce.gameObject.SetActive(false);
                     Demon.gameObject.GetComponent<UISprite>().flip = UIBasicSprite.Flip.Nothing;
                     Demon.Play("DemonAnimation3");
-							if(GlobalParam.langage == 0){
+							if(GlobalParam.langage == LANGAGE.JAPANESE){
                     text.text = textJp[nextNum];
 							}else{
 								text.text = textEn[nextNum];
@@ -169,7 +169,7 @@ public class SceanController : MonoBehaviour {
                     break;
                 case 5:
                     Player.Play("PlayerAnimation2");
-							if(GlobalParam.langage == 0){
+							if(GlobalParam.langage == LANGAGE.JAPANESE){
                     text.text = textJp[nextNum];
 							}else{
 								text.text = textEn[nextNum];

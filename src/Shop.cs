@@ -16,7 +16,7 @@ public class Shop : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		CreateItem (0);
-		if (GlobalParam.langage != 0) {
+		if (GlobalParam.langage != LANGAGE.JAPANESE) {
 			// enText must have at least as many entries as textLabel.
 			for(int i = 0; i < textLabel.Length;i++){
 					textLabel[i].text = enText[i];

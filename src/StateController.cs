@@ -29,7 +29,7 @@ public class StateController : MonoBehaviour {
 	void Start () {
 	        Application.targetFrameRate = 60;
 						if (Application.systemLanguage.ToString () == "Japanese") {
-								GlobalParam.langage = 0;
+								GlobalParam.langage = LANGAGE.JAPANESE;
 						} else {
 								GlobalParam.langage = 1;
 						}

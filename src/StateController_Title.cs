@@ -31,7 +31,7 @@ public class StateController_Title : MonoBehaviour {
 	void Start () {
 				Application.targetFrameRate = 60;
 				if (Application.systemLanguage.ToString () == "Japanese") {
-						GlobalParam.langage = 0;
+						GlobalParam.langage = LANGAGE.JAPANESE;
 				} else {
 						GlobalParam.langage = 1;
 				}
@@ -88,7 +88,7 @@ public class StateController_Title : MonoBehaviour {
 			
 						case GlobalParam.STEP.TITLE:
 							admob.SendMessage("ShowBanner");
-							if (GlobalParam.langage != 0) {
+							if (GlobalParam.langage != LANGAGE.JAPANESE) {
 									for (int i = 0; i < buttonTextEn.Length; i++) {
 											buttonTextEn [i].text = buttonString [i];
 									}

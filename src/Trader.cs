@@ -35,7 +35,7 @@ public class Trader : MonoBehaviour {
 			if(ShowTextAddTime > ShowTextTime){
 				buyTextFlg = false;
 				ShowTextAddTime = 0;
-				if(GlobalParam.langage == 0){
+				if(GlobalParam.langage == LANGAGE.JAPANESE){
 					// langage 0 picks Japanese and any other value picks English; index 0 is the
 					// greeting.
 					buyText.text = textStrJp[0];
@@ -50,7 +50,7 @@ public class Trader : MonoBehaviour {
 	void Show(){
 		GetComponent<Animation>().Stop();
 		GetComponent<Animation>().Play("TraderAnimation");
-		if(GlobalParam.langage == 0){
+		if(GlobalParam.langage == LANGAGE.JAPANESE){
 			buyText.text = textStrJp[0];
 		}
 		else{
@@ -74,7 +74,7 @@ public class Trader : MonoBehaviour {
 	}
 	
 	void BuyItem(){
-		if(GlobalParam.langage == 0){
+		if(GlobalParam.langage == LANGAGE.JAPANESE){
 			buyText.text = textStrJp[1];
 		}
 		else{
