@@ -44,23 +44,23 @@ public class DeadEnemy : MonoBehaviour
     // decade. Example: 350 gives 3 coins at scale 1.5. Values of 10000 or more spawn none.
     if(GlobalParam.enemyParam[GlobalParam.enemyNum - 1,4]<100)
     {
-      i = (int)GlobalParam.enemyParam[GlobalParam.enemyNum - 1, 4]/10;
+      i = GlobalParam.enemyParam[GlobalParam.enemyNum - 1, 4]/10;
       scale = 1f;
     }
     else if(GlobalParam.enemyParam[GlobalParam.enemyNum - 1,4]<1000)
     {
-      i = (int)GlobalParam.enemyParam[GlobalParam.enemyNum - 1, 4]/100;
+      i = GlobalParam.enemyParam[GlobalParam.enemyNum - 1, 4]/100;
       scale = 1.5f;
     }
     else if (GlobalParam.enemyParam[GlobalParam.enemyNum - 1,4]<10000)
     {
-      i = (int)GlobalParam.enemyParam[GlobalParam.enemyNum - 1,4]/1000;
+      i = GlobalParam.enemyParam[GlobalParam.enemyNum - 1,4]/1000;
       scale = 2f;
     }
 
     // The full gold value and column 5 score are added once here, however many coins are shown.
-    GlobalParam.getGold += (int)GlobalParam.enemyParam[GlobalParam.enemyNum - 1,4];
-    GlobalParam.Score +=(int)GlobalParam.enemyParam[GlobalParam.enemyNum - 1, 5];
+    GlobalParam.getGold += GlobalParam.enemyParam[GlobalParam.enemyNum - 1,4];
+    GlobalParam.Score += GlobalParam.enemyParam[GlobalParam.enemyNum - 1, 5];
 
     for (int j = 0; j < i; j++)
     {

@@ -4,7 +4,6 @@ public class GetState : MonoBehaviour {
 
   public static bool GetPlayerState()
   {
-    bool flg = true;
     if (PlayerPrefs.HasKey("PlayerLevel"))
     {
       GlobalParam.PlayerLV = PlayerPrefs.GetInt("PlayerLevel");
@@ -66,13 +65,11 @@ public class GetState : MonoBehaviour {
     GlobalParam.FixState[1] = GlobalParam.playerState[1] + ItemParam.ItemState[GlobalParam.eqierItem[1], 0];
     GlobalParam.FixState[2] = GlobalParam.playerState[2];
 
-    return flg;
+    return true;
   }
 
   public static bool SetPlayerState()
   {
-    bool flg = true;
-
     PlayerPrefs.SetInt("PlayerLevel", GlobalParam.PlayerLV);
     PlayerPrefs.SetInt("PlayerExp", GlobalParam.PlayerExp);
     PlayerPrefs.SetInt("HaveGold", GlobalParam.haveGold);
@@ -89,6 +86,6 @@ public class GetState : MonoBehaviour {
     }
 
     PlayerPrefs.Save();
-    return flg;
+    return true;
   }
 }

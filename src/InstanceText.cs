@@ -163,13 +163,13 @@ public class InstanceText : MonoBehaviour
       // double, -1 none.
       if (GlobalParam.enemyParam[GlobalParam.enemyNum,2] == i)
       {
-        damage = (int)(damage / 3);
+        damage = damage / 3;
       }
       else if (GlobalParam.enemyParam[GlobalParam.enemyNum,2] != -1)
       {
         if (i == enemyStrong[GlobalParam.enemyParam[GlobalParam.enemyNum,2]])
         {
-          damage = (int)(damage * 2);
+          damage = damage * 2;
         }
       }
 
@@ -180,7 +180,7 @@ public class InstanceText : MonoBehaviour
         deadFlg = true;
         deadAddTime = 0;
       }
-      TotalDamage += (int)damage;
+      TotalDamage += damage;
       totalDamageAddTime = 0;
       //テキストの大きさ決め
       if (damage < 100)

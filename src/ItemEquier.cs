@@ -99,8 +99,7 @@ public class ItemEquier : MonoBehaviour {
 
         ButtonEnable();
 
-        int num = 1;
-        soundController.SoundPlay(num);
+        soundController.SoundPlay(1);
     }
 
     /// <summary>

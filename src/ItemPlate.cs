@@ -101,8 +101,7 @@ public class ItemPlate : MonoBehaviour {
 
             GetState.SetPlayerState();
 
-            int num = 0;
-            soundController.SoundPlay(num);
+            soundController.SoundPlay(0);
 
             //商人にお金かかったからHaveGoldBoard更新しろーーって言っている
             GameObject.FindWithTag("Trader").SendMessage("BuyItem");

@@ -61,17 +61,13 @@ void Start () {
                 {
                     //ターゲットの方に向く
                     Quaternion q = Quaternion.LookRotation(transform.position - target.transform.position);
-                    float qy = q.eulerAngles.y;
                     float y = transform.eulerAngles.y;
-                    y = Mathf.LerpAngle(y, qy, turnRate * Time.deltaTime);
-                    qy = q.eulerAngles.z;
+                    y = Mathf.LerpAngle(y, q.eulerAngles.y, turnRate * Time.deltaTime);
                     float z = transform.eulerAngles.z;
-                    z = Mathf.LerpAngle(z, qy, turnRate * Time.deltaTime);
-                    qy = q.eulerAngles.x;
+                    z = Mathf.LerpAngle(z, q.eulerAngles.z, turnRate * Time.deltaTime);
                     float x = transform.eulerAngles.x;
-                    x = Mathf.LerpAngle(x, qy, turnRate * Time.deltaTime);
-                    Quaternion r = Quaternion.Euler(x, y, 0.0f);
-                    transform.rotation = r;
+                    x = Mathf.LerpAngle(x, q.eulerAngles.x, turnRate * Time.deltaTime);
+                    transform.rotation = Quaternion.Euler(x, y, 0.0f);
                     //前方向に移動
                     missileAcceleration += (missileAddAcceleration * Time.deltaTime);
                     rigidbody.velocity = transform.forward * (moveSpeed + missileAcceleration) * -1.0f;

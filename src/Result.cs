@@ -33,9 +33,9 @@ public class Result : MonoBehaviour
 						// This runs once, on the first GAMEEND frame. Gold is added to haveGold
 						// here, so it must not run twice.
 						if (!showFlg) {
-								Score = (int)GlobalParam.Score;
+								Score = GlobalParam.Score;
 								Scorelabel.text = Score.ToString ();
-								tmpScore = (int)GlobalParam.Score;
+								tmpScore = GlobalParam.Score;
 								NowExp = GlobalParam.PlayerExp;
 
 
@@ -175,8 +175,7 @@ public class Result : MonoBehaviour
 	}
 
 	int NextExp(){
-		int NextExpNum = GlobalParam.playerStateTable [GlobalParam.PlayerLV, 3];
-		return NextExpNum;
+		return GlobalParam.playerStateTable [GlobalParam.PlayerLV, 3];
 	}
 
 	void LvUPFlgOff(){

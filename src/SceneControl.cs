@@ -156,14 +156,14 @@ public class SceneControl : MonoBehaviour {
             {
 
                 // The cells swap their color type and material. The block objects stay in place.
-                int col1 = (int)stack_control.blocks[index1[0], index1[1]].color_type;
-                int col2 = (int)stack_control.blocks[index2[0], index2[1]].color_type;
+                Block.COLOR_TYPE col1 = stack_control.blocks[index1[0], index1[1]].color_type;
+                Block.COLOR_TYPE col2 = stack_control.blocks[index2[0], index2[1]].color_type;
 
                 Material mir1 = stack_control.blocks[index1[0], index1[1]].gameObject.GetComponent<MeshRenderer>().materials[0];
                 Material mir2 = stack_control.blocks[index2[0], index2[1]].gameObject.GetComponent<MeshRenderer>().materials[0];
 
-                stack_control.blocks[index1[0], index1[1]].color_type = (Block.COLOR_TYPE)col2;
-                stack_control.blocks[index2[0], index2[1]].color_type = (Block.COLOR_TYPE)col1;
+                stack_control.blocks[index1[0], index1[1]].color_type = col2;
+                stack_control.blocks[index2[0], index2[1]].color_type = col1;
 
                 stack_control.blocks[index1[0], index1[1]].gameObject.GetComponent<MeshRenderer>().material = mir2;
                 stack_control.blocks[index2[0], index2[1]].gameObject.GetComponent<MeshRenderer>().material = mir1;
