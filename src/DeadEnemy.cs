@@ -71,11 +71,11 @@ public class DeadEnemy : MonoBehaviour
     // Sprite names in the atlas are the enemy index as text; the dead sprite is drawn at three
     // times its atlas size.
     string num = (GlobalParam.enemyNum - 1).ToString();
-    int htght = atlas.GetSprite(num).height;
+    int height = atlas.GetSprite(num).height;
     int width = atlas.GetSprite(num).width;
 
     deadEnemySprite.spriteName = num;
-    deadEnemySprite.height = htght * 3;
+    deadEnemySprite.height = height * 3;
     deadEnemySprite.width = width * 3;
 
     Invoke("HideEnemy", 1f);

@@ -15,7 +15,7 @@ public class EnemyTarget : MonoBehaviour
 
   bool shake_is_active;
 
-  private float angel = -1f;
+  private float angle = -1f;
   public GameObject enemy;
   float shakeTime;
 
@@ -42,37 +42,37 @@ public class EnemyTarget : MonoBehaviour
     // Any trigger starts the shake; names not matched below fall through as element 0.
     shake_is_active = true;
 
-    int a = 0;
+    int element = 0;
     hitPos = other.transform.position;
 
     // Spawned spells are matched by their clone name, so renaming a prefab changes its element.
     switch (other.name)
     {
       case "FireBall(Clone)":
-        a = 0;
+        element = 0;
         break;
       case "IceBall(Clone)":
-        a = 1;
+        element = 1;
         break;
       case "WindowBall(Clone)":
-        a = 2;
+        element = 2;
         break;
       case "RockBall(Clone)":
-        a = 3;
+        element = 3;
         break;
     }
 
     //敵の体力減らす処理
-    instanceText.InstanceTextObj(a);
+    instanceText.InstanceTextObj(element);
 
     //オブジェ削除
     Destroy(other.gameObject);
 
     //ヒットエフェクト生成
-    GameObject h = Instantiate(hitEff[a], other.transform.position, transform.rotation) as GameObject;
+    GameObject h = Instantiate(hitEff[element], other.transform.position, transform.rotation) as GameObject;
 
     // Order matches the hitEff array and InstanceText colour arrays: fire, ice, wind, rock.
-    switch(a)
+    switch(element)
     {
       case 0:
         scene_control.playSe(SceneControl.SE.FIRE);
@@ -98,8 +98,8 @@ public class EnemyTarget : MonoBehaviour
     {
       shakeTime += Time.deltaTime;
       // Angle steps one radian per frame, so the jitter direction is per frame, not per second.
-      angel += 1f;
-      float x = Mathf.Cos(angel);
+      angle += 1f;
+      float x = Mathf.Cos(angle);
       // Amplitude shrinks from 0.025 to 0.005 over the 0.2 s shake, floored at 0.001.
       float s = 0.025f - (shakeTime / 10);
       if (s < 0)
@@ -111,7 +111,7 @@ public class EnemyTarget : MonoBehaviour
       if (shakeTime > 0.2f)
       {
         shake_is_active = false;
-        angel = -1f;
+        angle = -1f;
         // Position is restored to the value read in Start, undoing the accumulated offsets.
         enemy.transform.position = defoltEnemyPos;
         shakeTime = 0f;

@@ -77,20 +77,20 @@ public class InstanceText : MonoBehaviour
       {
         deadAddTime += Time.deltaTime;
 
-        int dedNum = 0;
+        int lastEnemyNum = 0;
         // With the Clear key saved, one more enemy must be beaten before the game is won.
         if (PlayerPrefs.HasKey("Clear"))
         {
-          dedNum = GlobalParam.enemyParam.GetLength(0) - 1;
+          lastEnemyNum = GlobalParam.enemyParam.GetLength(0) - 1;
         }
         else
         {
-          dedNum = GlobalParam.enemyParam.GetLength(0) - 3;
+          lastEnemyNum = GlobalParam.enemyParam.GetLength(0) - 3;
         }
 
         // On the final enemy, this branch reruns every frame while deadFlg is set, advancing
         // enemyNum again each time.
-        if (GlobalParam.enemyNum == dedNum)
+        if (GlobalParam.enemyNum == lastEnemyNum)
         {
           GlobalParam.nextStep = GlobalParam.STEP.GAMECLEAR;
           GlobalParam.enemyNum++;
@@ -144,12 +144,12 @@ public class InstanceText : MonoBehaviour
 
       int damage = 0;
 
-      int DefltCombo_num = GlobalParam.combo_num_Fix;
+      int combo_num_Cap = GlobalParam.combo_num_Fix;
 
       // Combo penalty is capped at 45, so at most 11.25 comes off.
       if (GlobalParam.combo_num_Fix > 45)
       {
-        DefltCombo_num = 45;
+        combo_num_Cap = 45;
       }
 
       float rngDamage = Random.Range(0.9f, 1.1f);
@@ -157,7 +157,7 @@ public class InstanceText : MonoBehaviour
       // Attack times A/(A+D), plus 0.4 × magic level × A minus combo, scaled by 0.9 to 1.1.
       // Example: A 100, D 100, level 1, no combo gives about 50 + 40.
       damage = (int)((GlobalParam.FixState[0] / ((float)GlobalParam.enemyParam[GlobalParam.enemyNum,6] + (float)GlobalParam.FixState[0])) * GlobalParam.FixState[0] +
-        (0.4f * GlobalParam.magic_Level[i] * GlobalParam.FixState[0] - 0.25f * DefltCombo_num) * rngDamage);
+        (0.4f * GlobalParam.magic_Level[i] * GlobalParam.FixState[0] - 0.25f * combo_num_Cap) * rngDamage);
 
       // Column 2 is the enemy element: the same element deals one third, the element that beats it
       // double, -1 none.

@@ -61,12 +61,12 @@ public class ItemEquier : MonoBehaviour {
         {
             string pic_string = "Icon_energy";
 
-            int speed_height = atlas.GetSprite(pic_string).height;
-            int speed_width = atlas.GetSprite(pic_string).width;
+            int icon_height = atlas.GetSprite(pic_string).height;
+            int icon_width = atlas.GetSprite(pic_string).width;
 
             detelIcon.spriteName = pic_string;
-            detelIcon.height = speed_height;
-            detelIcon.width = speed_width;
+            detelIcon.height = icon_height;
+            detelIcon.width = icon_width;
         }
 
         //効果
@@ -137,9 +137,9 @@ public class ItemEquier : MonoBehaviour {
 
     void OutItem()
     {
-        GameObject[] itemboy = GameObject.FindGameObjectsWithTag("Item");
+        GameObject[] items = GameObject.FindGameObjectsWithTag("Item");
 
-        foreach (GameObject obj in itemboy)
+        foreach (GameObject obj in items)
         {
             // Every object tagged "Item" gets this. Each one resets only if its own haveFlg is
             // set and its item has left its slot.

@@ -65,12 +65,12 @@ public class ItemPlate : MonoBehaviour {
         {
             string pic_string = "Icon_energy";
 
-            int speed_height = atlas.GetSprite(pic_string).height;
-            int speed_width = atlas.GetSprite(pic_string).width;
+            int icon_height = atlas.GetSprite(pic_string).height;
+            int icon_width = atlas.GetSprite(pic_string).width;
 
             detelIcon.spriteName = pic_string;
-            detelIcon.height = speed_height;
-            detelIcon.width = speed_width;
+            detelIcon.height = icon_height;
+            detelIcon.width = icon_width;
         }
 
         //効果

@@ -159,14 +159,14 @@ public class SceneControl : MonoBehaviour {
                 Block.COLOR_TYPE col1 = stack_control.blocks[index1[0], index1[1]].color_type;
                 Block.COLOR_TYPE col2 = stack_control.blocks[index2[0], index2[1]].color_type;
 
-                Material mir1 = stack_control.blocks[index1[0], index1[1]].gameObject.GetComponent<MeshRenderer>().materials[0];
-                Material mir2 = stack_control.blocks[index2[0], index2[1]].gameObject.GetComponent<MeshRenderer>().materials[0];
+                Material material1 = stack_control.blocks[index1[0], index1[1]].gameObject.GetComponent<MeshRenderer>().materials[0];
+                Material material2 = stack_control.blocks[index2[0], index2[1]].gameObject.GetComponent<MeshRenderer>().materials[0];
 
                 stack_control.blocks[index1[0], index1[1]].color_type = col2;
                 stack_control.blocks[index2[0], index2[1]].color_type = col1;
 
-                stack_control.blocks[index1[0], index1[1]].gameObject.GetComponent<MeshRenderer>().material = mir2;
-                stack_control.blocks[index2[0], index2[1]].gameObject.GetComponent<MeshRenderer>().material = mir1;
+                stack_control.blocks[index1[0], index1[1]].gameObject.GetComponent<MeshRenderer>().material = material2;
+                stack_control.blocks[index2[0], index2[1]].gameObject.GetComponent<MeshRenderer>().material = material1;
 
                 //スワップしてる時だけオンにする
                 //TweenScaleオフ

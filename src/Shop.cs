@@ -102,8 +102,8 @@ public class Shop : MonoBehaviour {
 	/// search runs before the new rows exist, so they survive.
 	/// </summary>
 	void DelObj(){
-			GameObject[] i = GameObject.FindGameObjectsWithTag ("Item");
-			foreach (GameObject n in i) {
-				Destroy (n);
+			GameObject[] delObj = GameObject.FindGameObjectsWithTag ("Item");
+			foreach (GameObject d in delObj) {
+				Destroy (d);
 			}
 }}

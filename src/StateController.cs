@@ -22,7 +22,7 @@ public class StateController : MonoBehaviour {
 	public GameObject StopButton;
 	public GameObject backSeet;
 
-	AudioListener				lisner;
+	AudioListener				listener;
 		AudioSource			mainCameraAudio;
 		public GameObject  soundButton;
 
@@ -36,7 +36,7 @@ public class StateController : MonoBehaviour {
 
 		GlobalParam.nextStep = GlobalParam.STEP.GAMESTANDBY;
 		GlobalParam.reTryFlg = false;
-		lisner = mainCamera.GetComponent<AudioListener> ();
+		listener = mainCamera.GetComponent<AudioListener> ();
 		mainCameraAudio = mainCamera.GetComponent<AudioSource>();
 		// Off also disables the listener, which silences every sound, not just the music. A
 		// missing key is treated as On and saved.
@@ -48,14 +48,14 @@ public class StateController : MonoBehaviour {
 						} else {
 								GlobalParam.audioFlg = false;
 								mainCameraAudio.mute = true;
-								lisner.enabled = false;
+								listener.enabled = false;
 								soundButton.GetComponent<UIButton> ().normalSprite = "Buttons_Mute";
 						}
 				} else {
 						PlayerPrefs.SetString ("Sound", "On");
 						GlobalParam.audioFlg = true;
 						mainCameraAudio.mute = false;
-						lisner.enabled = true;
+						listener.enabled = true;
 				}
 	}
 	// ゲームの流れ//
@@ -249,13 +249,13 @@ public class StateController : MonoBehaviour {
 				if (GlobalParam.audioFlg) {
 						GlobalParam.audioFlg = false;
 						mainCameraAudio.mute = true;
-						lisner.enabled = false;
+						listener.enabled = false;
 						PlayerPrefs.SetString ("Sound", "Off");
 						soundButton.GetComponent<UIButton> ().normalSprite = "Buttons_Mute";
 				} else {
 						GlobalParam.audioFlg = true;
 						mainCameraAudio.mute = false;
-						lisner.enabled = true;
+						listener.enabled = true;
 						PlayerPrefs.SetString ("Sound", "On");
 						soundButton.GetComponent<UIButton> ().normalSprite = "Buttons_Sound";
 				}
